@@ -16,14 +16,14 @@ internal class RuffleLauncher
             MessageBox.Show("找不到 ruffle-core.exe：" + exe, "Ruffle 启动器");
             return;
         }
-        var hasG = false;
+        var hasGraphics = false;
         var hasConfig = false;
         var noGui = false;
         foreach (var arg in args)
         {
             if (arg == "-g" || arg == "--graphics")
             {
-                hasG = true;
+                hasGraphics = true;
             }
             if (arg == "--config")
             {
@@ -34,28 +34,28 @@ internal class RuffleLauncher
                 noGui = true;
             }
         }
-        var args2 = "";
-        if (!hasG)
+        var commandLine = "";
+        if (!hasGraphics)
         {
-            args2 += "-g dx12 ";
+            commandLine += "-g dx12 ";
         }
         if (!hasConfig)
         {
-            args2 += "--config \"" + Path.Combine(root, "config") + "\" ";
+            commandLine += "--config \"" + Path.Combine(root, "config") + "\" ";
         }
         if (!noGui)
         {
-            args2 += "--no-gui ";
+            commandLine += "--no-gui ";
         }
         // Defaults come first, then every caller argument, each quoted, so an empty one still
         // passes as "".
         foreach (var arg in args)
         {
-            args2 += QuoteArgument(arg) + " ";
+            commandLine += QuoteArgument(arg) + " ";
         }
         try
         {
-            var psi = new ProcessStartInfo(exe, args2.Trim());
+            var psi = new ProcessStartInfo(exe, commandLine.Trim());
             psi.WorkingDirectory = root;
             psi.UseShellExecute = false;
             var p = Process.Start(psi);
